@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using AddinExpress.MSO;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace PeldaVex
 {

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Office.Interop.Word;
-using Office = Microsoft.Office.Core;
 using AddinExpress.MSO;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
