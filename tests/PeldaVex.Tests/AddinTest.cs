@@ -1,0 +1,101 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using AddinExpress.MSO;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PeldaVex.Tests
+{
+    /// <summary>
+    /// Gives each test an empty registry and LocalAppData in a temporary folder. Mono reads HOME once
+    /// at start-up, so this process's registry is moved through Mono's own KeyHandler fields; the
+    /// programs it starts get HOME, MONO_REGISTRY_PATH and localappdata.
+    /// </summary>
+    public abstract class AddinTest : IDisposable
+    {
+        protected const string Printer = @"Software\Evriza PDF Creator (Printer)";
+        protected const string Settings = @"Software\Evriza PDF Creator (Settings)\";
+        protected const string Devices = @"Software\Microsoft\Windows NT\CurrentVersion\Devices";
+        protected static readonly string AddinFolder = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
+        protected static readonly string EvrizaFolder = Path.GetDirectoryName(AddinFolder);
+        protected readonly string Folder = Path.Combine(Path.GetTempPath(), "PeldaVex.Tests", Guid.NewGuid().ToString("N"));
+
+        protected AddinTest()
+        {
+            Directory.CreateDirectory(Folder);
+            Environment.SetEnvironmentVariable("HOME", Folder);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Folder, "machine"));
+            Environment.SetEnvironmentVariable("localappdata", Path.Combine(Folder, "local"));
+            Type handler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
+            Func<string, FieldInfo> field = name => handler.GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
+            field("user_store").SetValue(null, Path.Combine(Folder, ".mono", "registry"));
+            field("machine_store").SetValue(null, Path.Combine(Folder, "machine"));
+            ((Hashtable)field("key_to_handler").GetValue(null)).Clear();
+            ((Hashtable)field("dir_to_handler").GetValue(null)).Clear();
+        }
+
+        protected static void Write(string subKey, string name, string value)
+        {
+            RegistryHelper.WriteValue(Registry.CurrentUser, subKey, name, value);
+        }
+
+        protected static string Read(string subKey, string name)
+        {
+            return RegistryHelper.ReadValue<string>(Registry.CurrentUser, subKey, name);
+        }
+
+        /// <summary>A text document whose pages are split at form feeds, as the Office stand-ins read it.</summary>
+        protected string Document(params string[] pages)
+        {
+            string path = Path.Combine(Folder, "Letter.txt");
+            File.WriteAllText(path, string.Join("\f", pages));
+            return path;
+        }
+
+        /// <summary>Creates and connects the module as the host does, then raises AddinStartupComplete.</summary>
+        protected static AddinModule Start(object application)
+        {
+            var module = (AddinModule)Activator.CreateInstance(typeof(AddinModule));
+            module.OnConnection(application);
+            module.OnStartupComplete();
+            return module;
+        }
+
+        protected static T Control<T>(AddinModule module, string caption) where T : ADXRibbonControl
+        {
+            return module.GetContainer().Components.OfType<T>().Last(control => control.Caption == caption);
+        }
+
+        protected static Color GlyphColor(object glyph)
+        {
+            return ((Bitmap)glyph).GetPixel(0, 0);
+        }
+
+        protected static Color ResourceColor(string name)
+        {
+            return GlyphColor(new ResourceManager("PeldaVex.Properties.Resources", typeof(AddinModule).Assembly).GetObject(name));
+        }
+
+        protected static void Run(string program, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+            }
+        }
+
+        public virtual void Dispose()
+        {
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}
