@@ -19,7 +19,9 @@ namespace PeldaVex
             T result = default(T);
             try
             {
-                RegistryKey rk = baseKeyName.OpenSubKey(subKeyName);
+                // Each key is closed after use: Mono keeps an open key's values cached, and would not
+                // show what other programs write meanwhile.
+                using (RegistryKey rk = baseKeyName.OpenSubKey(subKeyName))
                 if (null != rk)
                 {
                     result = (T)rk.GetValue(keyName.ToUpper());
@@ -42,7 +44,7 @@ namespace PeldaVex
             string[] value = new string[0];
             try
             {
-                RegistryKey rk = baseKeyName.OpenSubKey(subKeyName);
+                using (RegistryKey rk = baseKeyName.OpenSubKey(subKeyName))
                 if (null != rk)
                 {
                     value = rk.GetValueNames();
@@ -80,6 +82,7 @@ namespace PeldaVex
                     // make Add throw and the method return an empty array.
                     dictionary.Add(val.ToString(), keyName);
                 }
+                rk?.Close();
                 var sortedKeys = dictionary.Keys.ToList<string>();
                 // Plain string sort, not numeric: data "10" comes before "9".
                 sortedKeys.Sort();
@@ -102,7 +105,7 @@ namespace PeldaVex
             {
                 // CreateSubKey makes any missing keys along the path and opens the result
                 // writable.
-                RegistryKey rk = baseKeyName.CreateSubKey(subKeyName);
+                using (RegistryKey rk = baseKeyName.CreateSubKey(subKeyName))
                 if (null != rk)
                 {
                     // The registry type follows the runtime type of value, e.g. string becomes
