@@ -28,10 +28,11 @@ namespace OfficeHost
             // The value is a Windows path.
             output = output.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(Path.GetDirectoryName(output));
-            File.WriteAllBytes(output, Pdf(pages));
+            File.WriteAllBytes(output, Pdf(printer, pages));
         }
 
-        private static byte[] Pdf(IList<string> pages)
+        /// <summary>The PDF's Creator is the printer's name as the job named it.</summary>
+        private static byte[] Pdf(string printer, IList<string> pages)
         {
             var objects = new List<string>
             {
@@ -42,10 +43,11 @@ namespace OfficeHost
             for (int i = 0; i < pages.Count; i++)
             {
                 string text = "BT /F1 12 Tf 14 TL 72 750 Td " + string.Join(" ", pages[i].Replace("\r", "").Split('\n').Select(line =>
-                    "(" + line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T*")) + " ET";
+                    "(" + Escape(line) + ") Tj T*")) + " ET";
                 objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (5 + 2 * i) + " 0 R >>");
                 objects.Add("<< /Length " + Latin1.GetByteCount(text) + " >>\nstream\n" + text + "\nendstream");
             }
+            objects.Add("<< /Creator (" + Escape(printer) + ") >>");
             var pdf = new StringBuilder("%PDF-1.4\n");
             var offsets = new List<int>();
             for (int i = 0; i < objects.Count; i++)
@@ -56,8 +58,13 @@ namespace OfficeHost
             int xref = Latin1.GetByteCount(pdf.ToString());
             pdf.Append("xref\n0 ").Append(objects.Count + 1).Append("\n0000000000 65535 f \n");
             offsets.ForEach(offset => pdf.Append(offset.ToString("D10")).Append(" 00000 n \n"));
-            pdf.Append("trailer\n<< /Size ").Append(objects.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            pdf.Append("trailer\n<< /Size ").Append(objects.Count + 1).Append(" /Root 1 0 R /Info ").Append(objects.Count).Append(" 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
             return Latin1.GetBytes(pdf.ToString());
+        }
+
+        private static string Escape(string text)
+        {
+            return text.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
         }
 
         // Characters outside Latin-1 print as "?".

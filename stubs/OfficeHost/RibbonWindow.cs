@@ -73,7 +73,7 @@ namespace OfficeHost
                         break;
                     case ADXRibbonSplitButton split:
                         var open = new Button { Text = split.Caption + " \u25BE", AutoSize = true };
-                        open.Click += (sender, e) => ShowMenus(open, split.Controls.OfType<ADXRibbonMenu>());
+                        open.Click += (sender, e) => ShowMenus(open, split.Controls.OfType<ADXRibbonMenu>().ToList());
                         row.Controls.Add(open);
                         break;
                 }
@@ -81,18 +81,16 @@ namespace OfficeHost
         }
 
         /// <summary>Each menu's OnCreate runs as it opens; it then shows the buttons that OnCreate left in it.</summary>
-        private void ShowMenus(Control owner, IEnumerable<ADXRibbonMenu> menus)
+        private void ShowMenus(Control owner, List<ADXRibbonMenu> menus)
         {
+            Point below = owner.PointToScreen(new Point(0, owner.Height));
+            Raise(() => menus.ForEach(menu => menu.RaiseOnCreate()));
             var strip = new ContextMenuStrip();
-            foreach (ADXRibbonMenu menu in menus)
+            foreach (ADXRibbonButton button in menus.SelectMany(menu => menu.Controls.OfType<ADXRibbonButton>()).Where(b => b.Visible))
             {
-                menu.RaiseOnCreate();
-                foreach (ADXRibbonButton button in menu.Controls.OfType<ADXRibbonButton>().Where(b => b.Visible))
-                {
-                    strip.Items.Add(button.Caption, button.Glyph as Image, (sender, e) => Raise(() => button.RaiseOnClick(false)));
-                }
+                strip.Items.Add(button.Caption, button.Glyph as Image, (sender, e) => Raise(() => button.RaiseOnClick(false)));
             }
-            strip.Show(owner, new Point(0, owner.Height));
+            strip.Show(below);
         }
     }
 }

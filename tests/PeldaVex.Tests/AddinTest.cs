@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
+using System.Windows.Forms;
 using AddinExpress.MSO;
 using Microsoft.Win32;
 using Xunit;
@@ -24,6 +26,8 @@ namespace PeldaVex.Tests
         protected const string Printer = @"Software\Evriza PDF Creator (Printer)";
         protected const string Settings = @"Software\Evriza PDF Creator (Settings)\";
         protected const string Devices = @"Software\Microsoft\Windows NT\CurrentVersion\Devices";
+        protected const string Ribbon = Settings + "ribbon";
+        protected const string PriorOutputFile = @"C:\Users\me\Documents\last.pdf";
         protected static readonly string AddinFolder = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
         protected static readonly string EvrizaFolder = Path.GetDirectoryName(AddinFolder);
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "PeldaVex.Tests", Guid.NewGuid().ToString("N"));
@@ -40,6 +44,72 @@ namespace PeldaVex.Tests
             field("machine_store").SetValue(null, Path.Combine(Folder, "machine"));
             ((Hashtable)field("key_to_handler").GetValue(null)).Clear();
             ((Hashtable)field("dir_to_handler").GetValue(null)).Clear();
+        }
+
+        /// <summary>The temporary PDF of Letter.txt, as the add-in names it.</summary>
+        protected static string TempPdf => Environment.GetEnvironmentVariable("localappdata") + @"\temp\Letter.pdf";
+
+        private string EvrizaLog => Path.Combine(Folder, "Evriza", "Evriza.log");
+
+        /// <summary>What Evriza_PostInstall.exe leaves, with Evriza.exe in this test's own install folder.</summary>
+        protected void Install(bool printer = true)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(EvrizaLog));
+            File.Copy(Path.Combine(EvrizaFolder, "Evriza.exe"), Path.Combine(Folder, "Evriza", "Evriza.exe"));
+            Write(Printer, "VersionDate", "2026-01-01");
+            Write(Printer, "InstallPath", Path.GetDirectoryName(EvrizaLog));
+            Write(Printer, "BypassSaveAs", "0");
+            Write(Printer, "OutputFile", PriorOutputFile);
+            Write(Printer, "ViewPDF", "1");
+            if (printer)
+            {
+                Write(Devices, "Evriza PDF Creator (Printer)", "winspool,Ne01:");
+            }
+        }
+
+        /// <summary>What Evriza.exe was handed, a line each, without the time.</summary>
+        protected string[] EvrizaCalls => File.Exists(EvrizaLog)
+            ? File.ReadAllLines(EvrizaLog).Select(line => line.Substring(line.IndexOf(" Evriza.exe ") + 12)).ToArray()
+            : new string[0];
+
+        protected static void AssertPrinterSettingsRestored()
+        {
+            Assert.Equal("0", Read(Printer, "BypassSaveAs"));
+            Assert.Equal(PriorOutputFile, Read(Printer, "OutputFile"));
+            Assert.Equal("1", Read(Printer, "ViewPDF"));
+        }
+
+        /// <summary>
+        /// Clicks a ribbon button as the host does. A dialog that opens meanwhile is answered with its
+        /// button named <paramref name="answer"/>; the result tells whether one opened.
+        /// </summary>
+        protected static bool Click(AddinModule module, string caption, string answer = "Cancel")
+        {
+            bool dialog = false;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        Button button = Buttons(form).FirstOrDefault(b => b.Text.Replace("&", "") == answer);
+                        if (button != null)
+                        {
+                            dialog = true;
+                            timer.Stop();
+                            button.PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                Control<ADXRibbonButton>(module, caption).RaiseOnClick(false);
+            }
+            return dialog;
+        }
+
+        private static IEnumerable<Button> Buttons(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => Buttons(child).Concat(new[] { child as Button }.Where(b => b != null)));
         }
 
         protected static void Write(string subKey, string name, string value)
@@ -69,9 +139,9 @@ namespace PeldaVex.Tests
             return module;
         }
 
-        protected static T Control<T>(AddinModule module, string caption) where T : ADXRibbonControl
+        protected static T Control<T>(AddinModule module, string caption = null) where T : ADXRibbonControl
         {
-            return module.GetContainer().Components.OfType<T>().Last(control => control.Caption == caption);
+            return module.GetContainer().Components.OfType<T>().Last(control => caption == null || control.Caption == caption);
         }
 
         protected static Color GlyphColor(object glyph)
