@@ -44,7 +44,7 @@ namespace PeldaVex
             string[] value = new string[0];
             try
             {
-                using (RegistryKey rk = baseKeyName.OpenSubKey(subKeyName))
+                RegistryKey rk = baseKeyName.OpenSubKey(subKeyName);
                 if (null != rk)
                 {
                     value = rk.GetValueNames();

@@ -32,6 +32,13 @@ namespace PeldaVex.Tests
         protected static readonly string EvrizaFolder = Path.GetDirectoryName(AddinFolder);
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "PeldaVex.Tests", Guid.NewGuid().ToString("N"));
 
+        static AddinTest()
+        {
+            // The regedit.exe stand-in, which RegistryHelper.RunRegFile starts by its bare name.
+            string regedit = Path.Combine(Path.GetDirectoryName(EvrizaFolder), "regedit");
+            Environment.SetEnvironmentVariable("PATH", regedit + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
         protected AddinTest()
         {
             Directory.CreateDirectory(Folder);
@@ -120,6 +127,23 @@ namespace PeldaVex.Tests
         protected static string Read(string subKey, string name)
         {
             return RegistryHelper.ReadValue<string>(Registry.CurrentUser, subKey, name);
+        }
+
+        /// <summary>
+        /// Imports a .reg file as the add-in does, and waits for the import to end: a last key of its
+        /// own, which the test reads, shows that it has.
+        /// </summary>
+        protected void ImportRegFile(string keys)
+        {
+            string file = Path.Combine(Folder, "import.reg");
+            File.WriteAllText(file, "Windows Registry Editor Version 5.00\r\n\r\n" + keys +
+                              "\r\n[HKEY_CURRENT_USER\\Software\\PeldaVex Tests]\r\n\"Imported\"=\"1\"\r\n", System.Text.Encoding.Unicode);
+            RegistryHelper.RunRegFile(file);
+            var clock = Stopwatch.StartNew();
+            while (Read(@"Software\PeldaVex Tests", "Imported") == null && clock.Elapsed.TotalSeconds < 30)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
         }
 
         /// <summary>A text document whose pages are split at form feeds, as the Office stand-ins read it.</summary>

@@ -125,18 +125,20 @@ namespace PeldaVex.Tests
         }
 
         [Fact]
-        public void RefreshListsNewLetterheadSetsAndKeepsTheLastSetSelected()
+        public void RefreshListsSetsThatAnotherProgramAddedAndKeepsTheLastSetSelected()
         {
-            RegistryKey sets = Registry.CurrentUser.CreateSubKey(Evriza + @"Overlay_DB\Setnames");
-            sets.SetValue("Blue", "1");
+            using (RegistryKey sets = Registry.CurrentUser.CreateSubKey(Evriza + @"Overlay_DB\Setnames"))
+            {
+                sets.SetValue("Blue", "1");
+            }
             Write(Evriza + "Run", "LastSet", "Blue");
             AddinModule module = StartWord("Page one");
 
-            sets.SetValue("Aqua", "0");
+            ImportRegFile("[HKEY_CURRENT_USER\\" + Evriza + "Overlay_DB\\Setnames]\r\n\"Aqua\"=\"0\"\r\n");
             Click(module, "Refresh");
 
             ADXRibbonDropDown dropDown = Control<ADXRibbonDropDown>(module);
-            Assert.Equal(new[] { "Default", "Aqua", "Blue" }, dropDown.Items.Select(item => item.Caption));
+            Assert.Equal(new[] { "Default", "AQUA", "Blue" }, dropDown.Items.Select(item => item.Caption));
             Assert.Equal(2, dropDown.SelectedItemIndex);
         }
 

@@ -1,0 +1,48 @@
+using System.IO;
+using Xunit;
+
+namespace PeldaVex.Tests
+{
+    public class HelperTests : AddinTest
+    {
+        [Fact]
+        public void IniValuesAreWrittenThenReadBack()
+        {
+            string ini = Path.Combine(Folder, "settings.ini");
+
+            IniFIleParser.IniWriteValue("Letter", "Set", "Blue", ini);
+            IniFIleParser.IniWriteValue("Letter", "Pages", "2", ini);
+            IniFIleParser.IniWriteValue("Other", "Set", "Red", ini);
+            IniFIleParser.IniWriteValue("Letter", "Set", "Aqua", ini);
+            IniFIleParser.IniWriteValue("Letter", "Long", new string('x', 300), ini);
+
+            Assert.Equal("Aqua", IniFIleParser.IniReadValue("Letter", "Set", ini));
+            Assert.Equal("2", IniFIleParser.IniReadValue("Letter", "Pages", ini));
+            Assert.Equal("Red", IniFIleParser.IniReadValue("Other", "Set", ini));
+            Assert.Equal(254, IniFIleParser.IniReadValue("Letter", "Long", ini).Length);
+            Assert.Equal("[Letter]\nSet=Aqua\nPages=2\nLong=" + new string('x', 300) + "\n[Other]\nSet=Red\n", File.ReadAllText(ini));
+        }
+
+        [Fact]
+        public void AMissingIniFileSectionOrKeyReadsEmpty()
+        {
+            string ini = Path.Combine(Folder, "settings.ini");
+            Assert.Equal("", IniFIleParser.IniReadValue("Letter", "Set", ini));
+
+            IniFIleParser.IniWriteValue("Letter", "Set", "Blue", ini);
+            Assert.Equal("", IniFIleParser.IniReadValue("Letter", "Pages", ini));
+            Assert.Equal("", IniFIleParser.IniReadValue("Other", "Set", ini));
+        }
+
+        [Fact]
+        public void RunRegFileImportsTheCurrentUsersStringValues()
+        {
+            ImportRegFile("[HKEY_LOCAL_MACHINE\\Software\\Evriza Test]\r\n\"Skipped\"=\"1\"\r\n\r\n" +
+                          "[HKEY_CURRENT_USER\\Software\\Evriza Test]\r\n\"Count\"=dword:00000002\r\n\"Folder\"=\"C:\\\\Letters \\\"A\\\"\"\r\n");
+
+            Assert.Equal("C:\\Letters \"A\"", Read(@"Software\Evriza Test", "Folder"));
+            Assert.Null(RegistryHelper.ReadValue<object>(Microsoft.Win32.Registry.CurrentUser, @"Software\Evriza Test", "Count"));
+            Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Evriza Test"));
+        }
+    }
+}
