@@ -60,7 +60,7 @@ namespace AddinExpress.MSO
                 using (RegistryKey key = root.CreateSubKey(path))
                 {
                     key.SetValue("LoadBehavior", 3);
-                    key.SetValue("FriendlyName", module.AddinName ?? t.Name);
+                    key.SetValue("FriendlyName", module.AddinName);
                     key.SetValue("CodeBase", t.Assembly.Location);
                     key.SetValue("Class", t.FullName);
                 }

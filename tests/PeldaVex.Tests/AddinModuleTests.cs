@@ -13,8 +13,7 @@ namespace PeldaVex.Tests
 
         private static ADXRibbonDropDown CreateLetterheadSet()
         {
-            var module = (AddinModule)Activator.CreateInstance(typeof(AddinModule));
-            return module.GetContainer().Components.OfType<ADXRibbonDropDown>().Single();
+            return Control<ADXRibbonDropDown>((AddinModule)Activator.CreateInstance(typeof(AddinModule)));
         }
 
         [Fact]
