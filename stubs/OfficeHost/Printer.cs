@@ -20,7 +20,12 @@ namespace OfficeHost
             {
                 return;
             }
-            var output = Registry.CurrentUser.OpenSubKey(@"Software\Evriza PDF Creator (Printer)")?.GetValue("OUTPUTFILE") as string;
+            string output;
+            // Closed after use, as RegistryHelper does, so that no open key pins Mono's cached values.
+            using (RegistryKey settings = Registry.CurrentUser.OpenSubKey(@"Software\Evriza PDF Creator (Printer)"))
+            {
+                output = settings?.GetValue("OUTPUTFILE") as string;
+            }
             if (string.IsNullOrEmpty(output))
             {
                 return;
