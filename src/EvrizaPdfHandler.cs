@@ -642,7 +642,7 @@ namespace PeldaVex
                 // and it is empty when no NeXX: port is present.
                 string strPortNumber = (new Regex(@"(Ne\d+:)", RegexOptions.IgnoreCase)).Match(strPrinter).Value;
                 Logger.GetLogger(typeof(EvrizaPdfHandler)).Info("finishing");
-                string strActiveTrans = "on";
+                string strActiveTrans = " on ";
                 GetActivePrinterTranslation(ref strActiveTrans);
                 // Example: translation " on " and port "Ne03:" give "Evriza PDF Creator (Printer)
                 // on Ne03:".

@@ -80,16 +80,18 @@ namespace PeldaVex.Tests
             AssertPrinterSettingsRestored();
         }
 
-        [Fact]
-        public void ExcelPrintsToTheEvrizaPrinterOnItsPortInTheCountrysWords()
+        [Theory]
+        [InlineData(49, "auf")]
+        [InlineData(81, "on")]
+        public void ExcelPrintsToTheEvrizaPrinterOnItsPortInTheCountrysWords(int country, string on)
         {
-            var excel = new ExcelApplication(Document("Sheet one", "Sheet two"), 49) { ActivePrinter = "Office Laser on Ne00:" };
+            var excel = new ExcelApplication(Document("Sheet one", "Sheet two"), country) { ActivePrinter = "Office Laser on Ne00:" };
             AddinModule module = Start(excel);
             Write(Ribbon, "LastSavedPath", _saved);
 
             Assert.True(Click(module, "Create PDF", "Save"));
 
-            Assert.Contains("/Creator (Evriza PDF Creator \\(Printer\\) auf Ne01:)", File.ReadAllText(SavedPdf));
+            Assert.Contains("/Creator (Evriza PDF Creator \\(Printer\\) " + on + " Ne01:)", File.ReadAllText(SavedPdf));
             Assert.Single(EvrizaCalls, call => call.StartsWith(TempPdf + " /f /o /a+ | file exists"));
             Assert.Equal("Office Laser on Ne00:", excel.ActivePrinter);
         }
