@@ -65,9 +65,10 @@ namespace PeldaVex
         public static string[] GetSubKeySortValueNames(RegistryKey baseKeyName, string subKeyName)
         {
             var returnList = new List<string>();
+            RegistryKey rk = null;
             try
             {
-                RegistryKey rk = baseKeyName.OpenSubKey(subKeyName);
+                rk = baseKeyName.OpenSubKey(subKeyName);
 
                 string[] keyNames = new string[0];
                 if (null != rk)
@@ -82,7 +83,6 @@ namespace PeldaVex
                     // make Add throw and the method return an empty array.
                     dictionary.Add(val.ToString(), keyName);
                 }
-                rk?.Close();
                 var sortedKeys = dictionary.Keys.ToList<string>();
                 // Plain string sort, not numeric: data "10" comes before "9".
                 sortedKeys.Sort();
@@ -95,6 +95,11 @@ namespace PeldaVex
             catch (Exception e)
             {
                 Logger.GetLogger(typeof(RegistryHelper)).Error("exception occured in Peldavex : ", e, "GetSubKeySortValueNames");
+            }
+            finally
+            {
+                // Closed on every path, as in ReadValue and WriteValue.
+                rk?.Close();
             }
             return returnList.ToArray();
         }

@@ -136,6 +136,7 @@ namespace PeldaVex.Tests
         protected void ImportRegFile(string keys)
         {
             string file = Path.Combine(Folder, "import.reg");
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\PeldaVex Tests", false);
             File.WriteAllText(file, "Windows Registry Editor Version 5.00\r\n\r\n" + keys +
                               "\r\n[HKEY_CURRENT_USER\\Software\\PeldaVex Tests]\r\n\"Imported\"=\"1\"\r\n", System.Text.Encoding.Unicode);
             RegistryHelper.RunRegFile(file);

@@ -44,5 +44,16 @@ namespace PeldaVex.Tests
             Assert.Null(RegistryHelper.ReadValue<object>(Microsoft.Win32.Registry.CurrentUser, @"Software\Evriza Test", "Count"));
             Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Evriza Test"));
         }
+
+        [Fact]
+        public void ValueNamesWithTheSameDataGiveNoneAndAreReadAfreshOnceMended()
+        {
+            const string Sets = @"Software\Evriza Test\Setnames";
+            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Blue\"=\"1\"\r\n\"Aqua\"=\"1\"\r\n");
+            Assert.Empty(RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets));
+
+            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Aqua\"=\"0\"\r\n");
+            Assert.Equal(new[] { "AQUA", "BLUE" }, RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets));
+        }
     }
 }
