@@ -307,14 +307,21 @@ namespace PeldaVex
                         object prIntInfinity = Type.Missing;
                         // The first argument is Background = false, so Word returns only after the
                         // print job has been handed off, before the file check at the end runs.
-                        oWord.PrintOut(ref oFalse, ref oMissing, ref intRangeType, ref oMissing, ref oMissing,
-                                ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref intRangeType, ref oMissing,
-                                ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref prIntInfinity);
-
-                        // The user's printer is put back right after printing, so later prints
-                        // from Word are not sent to the PDF printer.
-                        oWordApp.ActivePrinter = strSavedPrinter;
-                        Logger.GetLogger(typeof(EvrizaPdfHandler)).Warn("Resetting Active Printer back to == " + strSavedPrinter);
+                        // The range goes to Range alone: PageType stays missing, so every page of
+                        // the range prints, not only its odd or even ones.
+                        try
+                        {
+                            oWord.PrintOut(ref oFalse, ref oMissing, ref intRangeType, ref oMissing, ref oMissing,
+                                    ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
+                                    ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref prIntInfinity);
+                        }
+                        finally
+                        {
+                            // The user's printer is put back right after printing, also when PrintOut
+                            // throws, so later prints from Word are not sent to the PDF printer.
+                            oWordApp.ActivePrinter = strSavedPrinter;
+                            Logger.GetLogger(typeof(EvrizaPdfHandler)).Warn("Resetting Active Printer back to == " + strSavedPrinter);
+                        }
                         // 
                         // [Code - End]
                         //

@@ -43,9 +43,12 @@ namespace OfficeHost
                              ref object ActivePrinterMacGX, ref object ManualDuplexPrint, ref object PrintZoomColumn,
                              ref object PrintZoomRow, ref object PrintZoomPaperWidth, ref object PrintZoomPaperHeight)
         {
-            // The stand-in's current page is the first one.
+            // The stand-in's current page is the first one. PageType, as Word reads it: 1 keeps the odd
+            // pages of the range, 2 the even ones, counting from page 1.
             bool currentPage = Range is Word.WdPrintOutRange range && range == Word.WdPrintOutRange.wdPrintCurrentPage;
-            VirtualPrinter.Print(ActivePrinter, currentPage ? _document.Pages.Take(1).ToList() : _document.Pages);
+            int pageType = PageType is System.Reflection.Missing ? 0 : Convert.ToInt32(PageType);
+            VirtualPrinter.Print(ActivePrinter, _document.Pages.Take(currentPage ? 1 : _document.Pages.Length)
+                .Where((page, i) => pageType == 0 || (i + 1) % 2 == pageType % 2).ToList());
         }
     }
 

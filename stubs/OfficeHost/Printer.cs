@@ -1,6 +1,6 @@
 // Stand-in for the virtual printer "Evriza PDF Creator (Printer)", a device that is not here: a job
 // for it becomes a small PDF, one page for each printed page with its text, written to the path in
-// the printer's OUTPUTFILE value. A job for any other printer makes no file.
+// the printer's OUTPUTFILE value. A job for any other printer, or with no page, makes no file.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace OfficeHost
 
         public static void Print(string printer, IList<string> pages)
         {
-            if (printer == null || !printer.StartsWith(Name))
+            if (printer == null || !printer.StartsWith(Name) || pages.Count == 0)
             {
                 return;
             }
