@@ -127,7 +127,7 @@ namespace PeldaVex
 
         public void Info(object message, Exception exception, [System.Runtime.CompilerServices.CallerMemberName] string memberName = "", [System.Runtime.CompilerServices.CallerLineNumber] int lineNumber = 0)
         {
-            _logger.Info(message, exception);
+            _logger.Info(WrapMessage(message, memberName, lineNumber), exception);
         }
 
         public void Warn(object message, Exception exception, [System.Runtime.CompilerServices.CallerMemberName] string memberName = "", [System.Runtime.CompilerServices.CallerLineNumber] int lineNumber = 0)
@@ -137,7 +137,7 @@ namespace PeldaVex
 
         public void Error(object message, Exception exception, [System.Runtime.CompilerServices.CallerMemberName] string memberName = "", [System.Runtime.CompilerServices.CallerLineNumber] int lineNumber = 0)
         {
-            _logger.Error(WrapMessage((string) message, memberName, lineNumber), exception);
+            _logger.Error(WrapMessage(message, memberName, lineNumber), exception);
         }
 
         public void Fatal(object message, Exception exception, [System.Runtime.CompilerServices.CallerMemberName] string memberName = "", [System.Runtime.CompilerServices.CallerLineNumber] int lineNumber = 0)

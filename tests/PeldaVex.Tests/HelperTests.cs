@@ -1,4 +1,8 @@
+using System;
 using System.IO;
+using log4net;
+using log4net.Appender;
+using log4net.Core;
 using Xunit;
 
 namespace PeldaVex.Tests
@@ -54,6 +58,28 @@ namespace PeldaVex.Tests
 
             ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Aqua\"=\"0\"\r\n");
             Assert.Equal(new[] { "AQUA", "BLUE" }, RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets));
+        }
+
+        [Fact]
+        public void AnErrorWhoseMessageIsNoStringIsLoggedWithItsException()
+        {
+            Logger logger = Logger.GetLogger(typeof(HelperTests));
+            var memory = new MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(memory);
+            var exception = new InvalidOperationException("printer offline");
+
+            try
+            {
+                logger.Error(404, exception);
+            }
+            finally
+            {
+                LogManager.GetRepository().ResetConfiguration();
+            }
+
+            LoggingEvent logged = Assert.Single(memory.GetEvents());
+            Assert.Equal(404, logged.MessageObject);
+            Assert.Same(exception, logged.ExceptionObject);
         }
     }
 }
