@@ -75,21 +75,15 @@ namespace PeldaVex
                 {
                     keyNames = rk.GetValueNames();
                 }
-                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                var pairs = new List<KeyValuePair<string, string>>();
                 foreach (string keyName in keyNames)
                 {
                     var val = rk.GetValue(keyName);
-                    // The value data is the dictionary key, so two values holding the same data
-                    // make Add throw and the method return an empty array.
-                    dictionary.Add(val.ToString(), keyName);
+                    // The value data is the sort key; names that hold the same data keep their order.
+                    pairs.Add(new KeyValuePair<string, string>(val.ToString(), keyName));
                 }
-                var sortedKeys = dictionary.Keys.ToList<string>();
                 // Plain string sort, not numeric: data "10" comes before "9".
-                sortedKeys.Sort();
-                foreach (string sortedkey in sortedKeys)
-                {
-                    returnList.Add(dictionary[sortedkey]);
-                }
+                returnList.AddRange(pairs.OrderBy(pair => pair.Key).Select(pair => pair.Value));
 
             }
             catch (Exception e)

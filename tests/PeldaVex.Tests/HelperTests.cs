@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using log4net;
 using log4net.Appender;
 using log4net.Core;
@@ -50,14 +51,16 @@ namespace PeldaVex.Tests
         }
 
         [Fact]
-        public void ValueNamesWithTheSameDataGiveNoneAndAreReadAfreshOnceMended()
+        public void ValueNamesAreSortedByTheirDataTiesIncludedAndReadAfresh()
         {
             const string Sets = @"Software\Evriza Test\Setnames";
-            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Blue\"=\"1\"\r\n\"Aqua\"=\"1\"\r\n");
-            Assert.Empty(RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets));
+            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Blue\"=\"1\"\r\n\"Aqua\"=\"1\"\r\n\"Red\"=\"0\"\r\n");
+            string[] names = RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets);
+            Assert.Equal("RED", names[0]);
+            Assert.Equal(new[] { "AQUA", "BLUE" }, names.Skip(1).OrderBy(name => name));
 
-            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Aqua\"=\"0\"\r\n");
-            Assert.Equal(new[] { "AQUA", "BLUE" }, RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets));
+            ImportRegFile("[HKEY_CURRENT_USER\\" + Sets + "]\r\n\"Red\"=\"2\"\r\n");
+            Assert.Equal("RED", RegistryHelper.GetSubKeySortValueNames(Microsoft.Win32.Registry.CurrentUser, Sets).Last());
         }
 
         [Fact]
