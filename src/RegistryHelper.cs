@@ -44,7 +44,7 @@ namespace PeldaVex
             string[] value = new string[0];
             try
             {
-                RegistryKey rk = baseKeyName.OpenSubKey(subKeyName);
+                using (RegistryKey rk = baseKeyName.OpenSubKey(subKeyName))
                 if (null != rk)
                 {
                     value = rk.GetValueNames();
@@ -140,7 +140,8 @@ namespace PeldaVex
             bool returnBool = true;
             try
             {
-                if (null == baseKeyName.OpenSubKey(keyName))
+                using (RegistryKey rk = baseKeyName.OpenSubKey(keyName))
+                if (null == rk)
                 {
                     returnBool = false;
                 }
