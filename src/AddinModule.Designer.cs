@@ -485,6 +485,7 @@ namespace PeldaVex
             process.StartInfo.CreateNoWindow = true;
             process.Start();
             process.WaitForExit();                
+            process.Dispose();
 
             Logger.GetLogger(typeof(AddinModule)).Warn(" Evriza_PostInstall.exe executed succesfully ");
           }          

@@ -568,6 +568,7 @@ namespace PeldaVex
                     // Evriza.exe exits. True only means the process ran; its exit code is not
                     // checked.
                     process.WaitForExit();
+                    process.Dispose();
                     return true;
                 }
                 MessageBox.Show("Error in reading Evriza PDF Creator (Printer) Registry values");
