@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using AddinExpress.MSO;
 using Word = Microsoft.Office.Interop.Word;
@@ -357,6 +358,12 @@ namespace PeldaVex
     private void PrintMenuItems_OnCreate(object sender, ADXRibbonCreateMenuEventArgs e)
     {
       e.Clear();
+      // The buttons of the last opening leave the container too, so that they do not pile up there.
+      foreach (ADXRibbonButton oldButton in this.components.Components.OfType<ADXRibbonButton>()
+               .Where(b => b.Id == "ID_buttonPrintSelectedItem" || b.Id == "ID_buttonPrintAllItem").ToList())
+      {
+        oldButton.Dispose();
+      }
       _bPrintAllSettings= GetPrinterSettingValue();      
       Logger.GetLogger(typeof(AddinModule)).Info("starting");   
       ADXRibbonButton button;
