@@ -15,9 +15,11 @@ namespace PeldaVex
         {
             try
             {
-                // The API's return value is ignored, so a failed write is neither logged nor
-                // reported.
-                WritePrivateProfileString(Section, Key, Value, Filepath);
+                // The API returns zero when the write failed, which is logged like an exception.
+                if (WritePrivateProfileString(Section, Key, Value, Filepath) == 0)
+                {
+                    Logger.GetLogger(typeof(IniFIleParser)).Error("WritePrivateProfileString failed for " + Filepath);
+                }
             }
             catch (System.Exception e)
             {
