@@ -535,6 +535,8 @@ namespace PeldaVex
               Logger.GetLogger(typeof(AddinModule)).Warn(" Finished add ribbon registry contents ");
             }
             InitializeToggleButtonFromRegistry();                 
+            // The stored print-all choice holds from the start, not only once the menu is opened.
+            _bPrintAllSettings = GetPrinterSettingValue();
             
         }
         catch (Exception exec )

@@ -160,6 +160,8 @@ namespace PeldaVex.Tests
             Assert.Equal("Print CurrentPage", split.Caption);
             Click(module, "Create PDF", "Save");
             Assert.Equal(1, SavedPages());
+            Click(StartWord("Page one", "Page two"), "Create PDF", "Save");
+            Assert.Equal(1, SavedPages());
 
             menu.RaiseOnCreate();
             Assert.Equal("Print CurrentPage", split.Caption);
