@@ -302,18 +302,16 @@ namespace PeldaVex
                         Logger.GetLogger(typeof(EvrizaPdfHandler)).Warn("Setting Active Printer == Evriza PDF Creator (Printer)");
 
                         object oMissing = System.Type.Missing;
-                        Word._Application oWord = oWordApp;
                         object oFalse = false;
-                        object prIntInfinity = Type.Missing;
                         // The first argument is Background = false, so Word returns only after the
                         // print job has been handed off, before the file check at the end runs.
                         // The range goes to Range alone: PageType stays missing, so every page of
                         // the range prints, not only its odd or even ones.
                         try
                         {
-                            oWord.PrintOut(ref oFalse, ref oMissing, ref intRangeType, ref oMissing, ref oMissing,
+                            oWordApp.PrintOut(ref oFalse, ref oMissing, ref intRangeType, ref oMissing, ref oMissing,
                                     ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
-                                    ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref prIntInfinity);
+                                    ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing);
                         }
                         finally
                         {
