@@ -118,7 +118,7 @@ namespace PeldaVex
             // returns for Setnames.
             List<string> arrValues = new List<string> { "Default" };
             arrValues.AddRange(RegistryHelper.GetSubKeySortValueNames(Registry.CurrentUser,   //HKEY_CURRENT_USER
-                    "Software\\Evriza PDF Creator (Settings)\\Evriza\\Overlay_DB\\Setnames").ToList());
+                    "Software\\Evriza PDF Creator (Settings)\\Evriza\\Overlay_DB\\Setnames"));
             Logger.GetLogger(typeof(EvrizaPdfHandler)).Info("finishing");
             return arrValues.ToArray();
         }
@@ -250,12 +250,12 @@ namespace PeldaVex
                         // Example: "C:\Docs\Report.docx" gives "Report.pdf", so the temp file is
                         // "<LocalAppData>\temp\Report.pdf". Two documents with the same base name
                         // map to the same temp file.
-                        string outputFileName = Path.GetFileNameWithoutExtension(((Word._Document)oWordApp.ActiveDocument).FullName);
+                        string outputFileName = Path.GetFileNameWithoutExtension(oWordApp.ActiveDocument.FullName);
                         if (String.IsNullOrEmpty(outputFileName))
                         {
                             // The file name is empty only when FullName has no part after its last
                             // separator. In that case the whole FullName gets ".pdf" appended.
-                            outputFileName = ((Word._Document)oWordApp.ActiveDocument).FullName + ".pdf";
+                            outputFileName = oWordApp.ActiveDocument.FullName + ".pdf";
                         }
                         else
                         {
@@ -352,10 +352,10 @@ namespace PeldaVex
 
                         // Same naming rule as Word: "C:\Data\Budget.xlsx" becomes
                         // "<LocalAppData>\temp\Budget.pdf".
-                        string outputFileName = Path.GetFileNameWithoutExtension(((Excel._Workbook)oExcelApp.ActiveWorkbook).FullName);
+                        string outputFileName = Path.GetFileNameWithoutExtension(oExcelApp.ActiveWorkbook.FullName);
                         if (String.IsNullOrEmpty(outputFileName))
                         {
-                            outputFileName = ((Excel._Workbook)oExcelApp.ActiveWorkbook).FullName + ".pdf";
+                            outputFileName = oExcelApp.ActiveWorkbook.FullName + ".pdf";
                         }
                         else
                         {
@@ -413,7 +413,7 @@ namespace PeldaVex
                                 // Print immediate without user involvement
                                 if (bPrintAll)
                                 {
-                                    ((Excel._Workbook)oExcelApp.ActiveWorkbook).PrintOut(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                                    oExcelApp.ActiveWorkbook.PrintOut(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 }
                                 else
                                 {
@@ -442,7 +442,7 @@ namespace PeldaVex
                                     // set earlier.
                                     if (bPrintAll)
                                     {
-                                        ((Excel._Workbook)oExcelApp.ActiveWorkbook).PrintOut(System.Type.Missing,
+                                        oExcelApp.ActiveWorkbook.PrintOut(System.Type.Missing,
                                                                          System.Type.Missing, System.Type.Missing,
                                                                          System.Type.Missing, strPrinterName,
                                                                          System.Type.Missing, System.Type.Missing,
@@ -667,7 +667,7 @@ namespace PeldaVex
             {
                 // The country code is padded to three digits, e.g. 1 becomes "001" and 49 becomes
                 // "049", which matches the value names under PrinterTranslation.
-                string strCountryCode = ((Excel._Application)AddinModule.CurrentInstance.ExcelApp.Application).get_International(Excel.XlApplicationInternational.xlCountryCode).ToString().PadLeft(3, '0');
+                string strCountryCode = AddinModule.CurrentInstance.ExcelApp.Application.get_International(Excel.XlApplicationInternational.xlCountryCode).ToString().PadLeft(3, '0');
                 Logger.GetLogger(typeof(EvrizaPdfHandler)).Warn("Excel Current Country code is == " + strCountryCode);
                 strTranslation = RegistryHelper.ReadValue<string>(Registry.CurrentUser,
                                                                       "Software\\Evriza PDF Creator (Settings)\\ribbon\\PrinterTranslation", strCountryCode);
